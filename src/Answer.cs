@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Answer {
+	public string content_Answer;
+	public bool isCorrectAnswer;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Question {
+	public string contentQuestion;
+	public Answer[] array_Answers;
+}

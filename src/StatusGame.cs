@@ -1,0 +1,5 @@
+public enum StatusGame {
+	isTutorial,
+	isWaiting,
+	isPlaying
+}

@@ -1,0 +1,4 @@
+public enum Status_PnHelp {
+	isTutorial,
+	isReady
+}
