@@ -64,6 +64,7 @@ public static class Scene {
 		GameObject loading = MakeText ("txtLoading", panelParent, "Loading...").gameObject;
 		gm.canvasGroup_PanelParent = panelParent.AddComponent<CanvasGroup> ();
 		Animator anim = MakeAnimator (panelParent, "PanelParent_Appear", 0.5f);
+		anim.updateMode = AnimatorUpdateMode.UnscaledTime;
 		Engine.AddState (anim, "PanelParent_Disapear", 0.5f, false, (0.5f, gm.ShowMenu));
 		gm.anim_Image_Name = MakeAnimator (Make ("Image_Name", panelParent), "anim_img_name_idle", 1);
 		Engine.AddState (gm.anim_Image_Name, "anim_img_name_flip", 1, false);

@@ -4,7 +4,13 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
+	public enum AnimatorUpdateMode {
+		Normal,
+		UnscaledTime
+	}
+
 	public class Animator : Behaviour {
+		public AnimatorUpdateMode updateMode;
 		internal class State {
 			public string name;
 			public float length;

@@ -58,7 +58,7 @@ namespace UnityEngine {
 			foreach (Behaviour behaviour in behaviours.ToArray ()) {
 				Animator animator = behaviour as Animator;
 				if (animator != null && animator.enabled && animator.gameObject.activeInHierarchy) {
-					animator.Advance (Time.deltaTime);
+					animator.Advance (animator.updateMode == AnimatorUpdateMode.UnscaledTime ? seconds : Time.deltaTime);
 				}
 			}
 			keys.Clear ();
