@@ -56,7 +56,7 @@ public static class Program {
 		} else if (typed != "look") {
 			Button button = FindButton (root, typed);
 			if (button == null) {
-				Console.WriteLine ("No visible button " + typed);
+				Console.WriteLine ("No button to click: " + typed);
 			} else if (button.interactable) {
 				button.onClick.Invoke ();
 			}
@@ -64,9 +64,14 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// The last visible button with that label: later objects are drawn on top.
+	/// The last visible button with that label, as later objects are drawn on top; only those in the
+	/// tutorial's highlight layer while it shows.
 	/// </summary>
 	public static Button FindButton (GameObject root, string label) {
+		return Search (Scene.highlightLayer.activeInHierarchy ? Scene.highlightLayer : root, label);
+	}
+
+	static Button Search (GameObject root, string label) {
 		Button found = null;
 		foreach (Transform child in root.transform) {
 			if (child.gameObject.activeSelf) {
@@ -74,7 +79,7 @@ public static class Program {
 				if (button != null && string.Equals (child.gameObject.name, label, StringComparison.OrdinalIgnoreCase)) {
 					found = button;
 				}
-				found = FindButton (child.gameObject, label) ?? found;
+				found = Search (child.gameObject, label) ?? found;
 			}
 		}
 		return found;

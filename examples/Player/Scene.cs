@@ -10,6 +10,11 @@ using UnityEngine.UI;
 /// so Awake runs with the fields set, as in Unity.
 /// </summary>
 public static class Scene {
+	/// <summary>
+	/// The tutorial's highlight layer: while it shows, it covers every button but those lifted into it.
+	/// </summary>
+	public static GameObject highlightLayer;
+
 	static GameObject Make (string name, GameObject parent, bool active = true) {
 		GameObject obj = new GameObject (name);
 		obj.transform.SetParent (parent.transform);
@@ -145,8 +150,7 @@ public static class Scene {
 			gm.btnPnHelp_Call_Helper [n] = MakeButton ("Helper" + (n + 1), gm.pnHelp_Call, () => gm.Button_PnHelp_Call_ChooseHelper (id));
 			gm.btnPnHelp_Call_Helper [n].transform.position = new Vector3 (n * 100 - 100, 0, 0);
 		}
-		gm.pnHelp_Call_RootPostion_Helper = Make ("pnHelp_Call_RootPostion_Helper", gm.pnHelp_Call);
-		gm.pnHelp_Call_RootPostion_Helper.transform.position = new Vector3 (0, 100, 0);
+		gm.pnHelp_Call_RootPostion_Helper = MakeImage ("pnHelp_Call_RootPostion_Helper", gm.pnHelp_Call, null, 100).gameObject;
 		gm.pnHelp_Call_BoxAnswer = Make ("pnHelp_Call_BoxAnswer", gm.pnHelp_Call, false);
 		gm.txtPnHelp_Call_CorrectAnswer = MakeText ("txtPnHelp_Call_CorrectAnswer", gm.pnHelp_Call_BoxAnswer);
 		MakeButton ("OK", gm.pnHelp_Call, gm.Button_PnHelp_Call_OK);
@@ -204,6 +208,7 @@ public static class Scene {
 		gm.objIconGame = Make ("objIconGame", panelParent, false);
 		gm.pnTutorial_Parent = Make ("pnTutorial_Parent", panelParent);
 		gm.pnTutorial_ButtonMenu = Make ("pnTutorial_ButtonMenu", gm.pnTutorial_Parent, false);
+		highlightLayer = gm.pnTutorial_ButtonMenu;
 		gm.objHand = Make ("objHand", gm.pnTutorial_Parent, false);
 
 		Image[] lights = new Image[3];

@@ -25,6 +25,7 @@ public class JobTests {
 	public void Tutorial_HighlightsLanguageThenPlay_AndNeverShowsAgain () {
 		Launch (true, false);
 		Assert.Contains ("pnTutorial_ButtonMenu: [Language]", Screen);
+		Assert.Null (Program.FindButton (root, "Play"));
 		Key ();
 		Assert.DoesNotContain ("pn_Popup_StopGame", Screen);
 		Click ("Language");
@@ -312,7 +313,7 @@ public class JobTests {
 		float left = gm.numTimeCountDown;
 		Engine.Pause (true);
 		Engine.Step (5);
-		Thread.Sleep (1100);
+		Thread.Sleep (1300);
 		Engine.Pause (false);
 		Assert.Equal (left - 1, gm.numTimeCountDown);
 		Assert.Equal (StatusGame.isPlaying, gm.statusGame);
@@ -323,7 +324,7 @@ public class JobTests {
 		GameManager gm = FirstQuestion ();
 		Engine.Step (29);
 		Engine.Pause (true);
-		Thread.Sleep (1100);
+		Thread.Sleep (1500);
 		Engine.Pause (false);
 		Assert.Equal ("0", gm.txtNumTimeCountDown.text);
 		Assert.True (gm.pnHelp_WatchVideoReward.activeSelf);
