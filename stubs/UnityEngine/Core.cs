@@ -10,8 +10,6 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float time { get { return (float)Engine.time; } }
-		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
 	}
 
 	public enum KeyCode {
