@@ -122,9 +122,7 @@ public class JobTests {
 	[Fact]
 	public void Win_AfterStep15_PaysTheTopPrizeWithFireworks () {
 		GameManager gm = FirstQuestion ();
-		for (int step = 1; step < 15; step++) {
-			AnswerRight ();
-		}
+		ClimbTo (15);
 		Click (Right);
 		Until (() => gm.pn_Popup_Result.activeSelf, 20);
 		Assert.Equal ("Congratulations! You have won 1,000,000 USD.", gm.txtContenPopup_Result.text);

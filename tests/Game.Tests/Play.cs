@@ -90,4 +90,13 @@ static class Play {
 		Click (Right);
 		Until (() => gm.numQuestion == step + 1 && gm.statusGame == StatusGame.isPlaying);
 	}
+
+	/// <summary>
+	/// Answers right until the countdown of the given step runs.
+	/// </summary>
+	public static void ClimbTo (int step) {
+		while (GameManager.THIS.numQuestion < step) {
+			AnswerRight ();
+		}
+	}
 }

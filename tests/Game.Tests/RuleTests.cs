@@ -23,9 +23,7 @@ public class RuleTests {
 	[Fact]
 	public void Helper_SpeaksLessSurelyOnLaterSteps () {
 		GameManager gm = FirstQuestion ();
-		for (int step = 1; step < 5; step++) {
-			AnswerRight ();
-		}
+		ClimbTo (5);
 		Click ("Call");
 		Click ("Helper1");
 		Engine.Step (1.1f);
@@ -35,9 +33,7 @@ public class RuleTests {
 	[Fact]
 	public void Milestone_GetsTheFireworkEffect () {
 		GameManager gm = FirstQuestion ();
-		for (int step = 1; step < 5; step++) {
-			AnswerRight ();
-		}
+		ClimbTo (5);
 		Click (Right);
 		Engine.Step (1.03f);
 		Assert.True (gm.effect_FireWork_TargetImportantQuestion.activeSelf);
