@@ -27,7 +27,7 @@ namespace UnityEngine {
 	/// </summary>
 	public static class PlayerPrefs {
 		internal static Dictionary<string, JsonElement> data;
-		static string file = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "QuizGame", "PlayerPrefs.json");
+		static string file = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "QuizGame", "PlayerPrefs.json");
 
 		static Dictionary<string, JsonElement> Data {
 			get {
