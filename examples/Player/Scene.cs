@@ -233,7 +233,7 @@ public static class Scene {
 			language.gameObject.AddComponent<TutorialElement> (),
 			play.gameObject.AddComponent<TutorialElement> ()
 		};
-		Make ("DatabaseManager", managers).AddComponent<DatabaseManager> ().userInfor = new UserInfor ();
+		Make ("DatabaseManager", managers).AddComponent<DatabaseManager> ();
 		GameObject sound = Make ("SoundManager", managers);
 		SoundManager soundManager = sound.AddComponent<SoundManager> ();
 		soundManager.audioSource = sound.AddComponent<AudioSource> ();
