@@ -178,17 +178,15 @@ public class GameManager : MonoBehaviour {
 	}
 		
 	void Update(){
-		// GetKey is true on every frame the key is held, so Button_Escape can run several times
-		// for one press.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Button_Escape ();
 		}
 	}
 
 	public void Button_Escape(){
 		// Escape is ignored while the tutorial runs so the player cannot leave the highlighted
-		// steps.
-		if (statusGame == StatusGame.isTutorial) {
+		// steps, and behind the result popup, whose game is already paid.
+		if (statusGame == StatusGame.isTutorial || pn_Popup_Result.activeInHierarchy) {
 			return;
 		}
 		if (pn_Gameplay.gameObject.activeInHierarchy ||
@@ -652,10 +650,12 @@ public class GameManager : MonoBehaviour {
 	public void GoToMaximize()
 	{
 		// focusCounter also counts the first focus at startup, so at least two focus events are
-		// needed before lastMinimize holds a real pause time.
+		// needed before lastMinimize holds a real pause time. lastMinimize is cleared once its
+		// time is taken, so a focus that comes back without a pause (a system dialog) takes none.
 		int checkPauseTimes = 2;
-		if (focusCounter >= checkPauseTimes) {
+		if (focusCounter >= checkPauseTimes && lastMinimize != DateTime.MinValue) {
 			minimizedSeconds = DateTime.Now.Subtract (lastMinimize).TotalSeconds;
+			lastMinimize = DateTime.MinValue;
 			string debugSecs = "Total Minimized Seconds : " + minimizedSeconds.ToString();
 			// The time away is at least the time left: the question is lost as if the clock ran
 			// out. The same checks as a normal timeout apply, and open lifeline panels are left
@@ -692,7 +692,8 @@ public class GameManager : MonoBehaviour {
 			}
 			else if(numTimeCountDown > 0 && pn_Gameplay.gameObject.activeInHierarchy == true && 
 				statusGame == StatusGame.isPlaying && pnHelp_Call.activeInHierarchy == false &&
-				pnHelp_HoiKhanGia.activeInHierarchy == false){
+				pnHelp_HoiKhanGia.activeInHierarchy == false &&
+				pnHelp_ShareFacebook.activeInHierarchy == false){
 				if (coDelay_TimeCountDown != null) {
 					StopCoroutine (coDelay_TimeCountDown);
 				}

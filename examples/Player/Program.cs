@@ -9,8 +9,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The console player: does the engine's part. It builds the scene, runs it in real time and takes
-/// typed lines: a visible button's label clicks it; escape, pause, resume, look and quit. After each
-/// line it prints the screen.
+/// typed lines: a visible button's label clicks it; escape, pause, resume, unfocus, focus, look and
+/// quit. After each line it prints the screen.
 /// </summary>
 public static class Program {
 	public static void Main () {
@@ -51,6 +51,8 @@ public static class Program {
 			Engine.HoldKey (KeyCode.Escape);
 		} else if (typed == "pause" || typed == "resume") {
 			Engine.Pause (typed == "pause");
+		} else if (typed == "unfocus" || typed == "focus") {
+			Engine.Focus (typed == "focus");
 		} else if (typed == "quit") {
 			Application.Quit ();
 		} else if (typed != "look") {

@@ -17,7 +17,7 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey (KeyCode key) {
+		public static bool GetKeyDown (KeyCode key) {
 			return Engine.keys.Contains (key);
 		}
 	}

@@ -97,6 +97,14 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// Takes the focus away (false) or gives it back (true) while the application runs on, as a
+		/// system dialog does.
+		/// </summary>
+		public static void Focus (bool focus) {
+			Broadcast ("OnApplicationFocus", focus);
+		}
+
+		/// <summary>
 		/// Declares a state of an animator, which Unity keeps in animation assets: the first one is its
 		/// default; each event is a time in the state and what it calls.
 		/// </summary>

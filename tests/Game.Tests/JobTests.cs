@@ -223,6 +223,11 @@ public class JobTests {
 		GameManager gm = FirstQuestion ();
 		Click ("Share");
 		Assert.Contains ("pnHelp_ShareFacebook: [Share] | [Close]\nobjIconGame", Screen);
+		string left = gm.txtNumTimeCountDown.text;
+		Engine.Pause (true);
+		Engine.Pause (false);
+		Engine.Step (2);
+		Assert.Equal (left, gm.txtNumTimeCountDown.text);
 		Assert.False (gm.objButtonCloseHighScore.activeSelf);
 		Click ("Share");
 		Assert.Contains ("Social: posted " + gm.myQuestion.contentQuestion, log.ToString ());
@@ -261,6 +266,8 @@ public class JobTests {
 		Engine.Step (5.5f);
 		Assert.Equal ("0", gm.txtTimeCouter.text);
 		Assert.True (gm.pn_Popup_Result.activeSelf);
+		Key ();
+		Assert.DoesNotContain ("pn_Popup_StopGame", Screen);
 	}
 
 	[Fact]
@@ -308,6 +315,9 @@ public class JobTests {
 	[Fact]
 	public void Background_TakesTheTimeAwayOffTheCountdown () {
 		GameManager gm = FirstQuestion ();
+		Engine.Focus (false);
+		Engine.Focus (true);
+		Assert.Equal (StatusGame.isPlaying, gm.statusGame);
 		float left = gm.numTimeCountDown;
 		Engine.Pause (true);
 		Engine.Step (5);
@@ -315,6 +325,9 @@ public class JobTests {
 		Engine.Pause (false);
 		Assert.Equal (left - 1, gm.numTimeCountDown);
 		Assert.Equal (StatusGame.isPlaying, gm.statusGame);
+		Engine.Focus (false);
+		Engine.Focus (true);
+		Assert.Equal (left - 1, gm.numTimeCountDown);
 	}
 
 	[Fact]
