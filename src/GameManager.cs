@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour {
 	/// until Tutorial_Step_1_Done stores 1.
 	/// </summary>
 	bool Tutorial_NotComplete(){
-		if (PlayerPrefs.GetInt ("FirstPlay") == 0) {
+		if (PlayerPrefs.GetInt (PlayerPrefString.pps_FirstPlay) == 0) {
 			return true;
 		} else {
 			return false;
@@ -245,7 +245,7 @@ public class GameManager : MonoBehaviour {
 		if (Tutorial_NotComplete () == true) {
 			tutorialManager.tutorialList [1].ResetElement ();
 			// Storing 1 here marks the tutorial complete for all later launches.
-			PlayerPrefs.SetInt ("FirstPlay", 1);
+			PlayerPrefs.SetInt (PlayerPrefString.pps_FirstPlay, 1);
 			statusGame = StatusGame.isWaiting;
 		}
 	}
@@ -607,7 +607,7 @@ public class GameManager : MonoBehaviour {
 		// Seconds are kept and milliseconds dropped before the time is stored as a string.
 		DateTime nowDateTime = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,DateTime.Now.Hour,DateTime.Now.Minute,DateTime.Now.Second);
 
-		PlayerPrefs.SetString("LastDayOfPlay",nowDateTime.ToString());
+		PlayerPrefs.SetString(PlayerPrefString.pps_LastDayOfPlay,nowDateTime.ToString());
 		PlayerPrefs.Save();
 	}
 
