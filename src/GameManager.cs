@@ -145,7 +145,6 @@ public class GameManager : MonoBehaviour {
 
 	public bool boolChosen_PnHelp_5050;
 	public List<int> list5050;
-	int counterValue;
 	int focusCounter;
 	int pauseCounter = 0;
 	DateTime lastMinimize;
@@ -457,16 +456,12 @@ public class GameManager : MonoBehaviour {
 
 	public void Button_Menu_MoreGame(){
 		HandleFireBase.THIS.LogEventWithString ("Button_Menu_MoreGame");
-		string url = "No Url";
-		url = "https://play.google.com/store/apps/dev?id=YOUR_DEVELOPER_ID";
-		Application.OpenURL (url);
+		Application.OpenURL ("https://play.google.com/store/apps/dev?id=YOUR_DEVELOPER_ID");
 	}
 
 	public void Button_Menu_RateMe(){
 		HandleFireBase.THIS.LogEventWithString ("Button_Menu_RateGame");
-		string url = "No Url";
-		url = "https://play.google.com/store/apps/details?id=YOUR_APP_ID&hl=en";
-		Application.OpenURL (url);
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=YOUR_APP_ID&hl=en");
 	}
 
 	public void Hide_Popup(){
@@ -656,7 +651,6 @@ public class GameManager : MonoBehaviour {
 		if (focusCounter >= checkPauseTimes && lastMinimize != DateTime.MinValue) {
 			minimizedSeconds = DateTime.Now.Subtract (lastMinimize).TotalSeconds;
 			lastMinimize = DateTime.MinValue;
-			string debugSecs = "Total Minimized Seconds : " + minimizedSeconds.ToString();
 			// The time away is at least the time left: the question is lost as if the clock ran
 			// out. The same checks as a normal timeout apply, and open lifeline panels are left
 			// alone.
@@ -934,10 +928,9 @@ public class GameManager : MonoBehaviour {
 			txt_Happy = "I think the answer is";
 		}
 		string correctAnswer = TagManager.listCorrectAnswers [numAnswer_Correct];
-		string incorrectAnswer = string.Empty;
 		// Assumes listAnswers_Incorrect is not empty, so that Range(0, Count) is a valid index.
 		int n = Random.Range (0, listAnswers_Incorrect.Count);
-		incorrectAnswer = TagManager.listCorrectAnswers [listAnswers_Incorrect [n]];
+		string incorrectAnswer = TagManager.listCorrectAnswers [listAnswers_Incorrect [n]];
 		if (randomAnswer == true) {
 			s = txt_Happy + " " + correctAnswer;
 		} else {
