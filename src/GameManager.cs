@@ -909,10 +909,10 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	void RandomTextAnswer(){
 		string s = string.Empty;
-		bool randomAnswer = false;
+		bool isHelperRight = false;
 		int numRandom = Random.Range (0, 100);
 		if (numRandom > (numQuestion - 1) * 3) {
-			randomAnswer = true;
+			isHelperRight = true;
 		}
 		string txt_Happy = string.Empty;
 		// Wording confidence follows the same 3-point drop. Question 1 gives 100 ("sure"),
@@ -927,11 +927,11 @@ public class GameManager : MonoBehaviour {
 		} else if (numHappy <= 70) {
 			txt_Happy = "I think the answer is";
 		}
-		string correctAnswer = TagManager.listCorrectAnswers [numAnswer_Correct];
+		string correctAnswer = TagManager.listAnswerLetters [numAnswer_Correct];
 		// Assumes listAnswers_Incorrect is not empty, so that Range(0, Count) is a valid index.
 		int n = Random.Range (0, listAnswers_Incorrect.Count);
-		string incorrectAnswer = TagManager.listCorrectAnswers [listAnswers_Incorrect [n]];
-		if (randomAnswer == true) {
+		string incorrectAnswer = TagManager.listAnswerLetters [listAnswers_Incorrect [n]];
+		if (isHelperRight == true) {
 			s = txt_Happy + " " + correctAnswer;
 		} else {
 			s = txt_Happy + " " + incorrectAnswer;
@@ -1007,15 +1007,15 @@ public class GameManager : MonoBehaviour {
 	public void Caculator_RandomAnswer(){
 		int randomHappy = Random.Range (0, 30) + (15 - numQuestion) * 5;
 		int randomAnswer1 = Random.Range (0, 100 - randomHappy);
-		int RandomAnswer2 = Random.Range (0, 100 - randomHappy - randomAnswer1);
-		int randomAnswer3 = 100 - randomHappy - randomAnswer1 - RandomAnswer2;
+		int randomAnswer2 = Random.Range (0, 100 - randomHappy - randomAnswer1);
+		int randomAnswer3 = 100 - randomHappy - randomAnswer1 - randomAnswer2;
 		// After 50:50 only two answers remain. listAnswers_Incorrect[0] is the surviving wrong
 		// answer. The removed shares are folded in so the two still sum to 100 and the removed
 		// answers show 0%.
 		if (listAnswers.Count == 2) {
-			randomAnswer1 = randomAnswer1 + RandomAnswer2;
+			randomAnswer1 = randomAnswer1 + randomAnswer2;
 			randomHappy = randomHappy + randomAnswer3;
-			RandomAnswer2 = 0;
+			randomAnswer2 = 0;
 			randomAnswer3 = 0;
 			for (int n = 0; n < 4; n++) {
 				if (n == listAnswers_Incorrect [0]) {
@@ -1037,8 +1037,8 @@ public class GameManager : MonoBehaviour {
 				txtPercent_pnHelp_HoiKhanGia [0].text = randomHappy + "%";
 				sld_pnHelp_HoiKhanGia [1].value = randomAnswer1;
 				txtPercent_pnHelp_HoiKhanGia [1].text = randomAnswer1 + "%";
-				sld_pnHelp_HoiKhanGia [2].value = RandomAnswer2;
-				txtPercent_pnHelp_HoiKhanGia [2].text = RandomAnswer2 + "%";
+				sld_pnHelp_HoiKhanGia [2].value = randomAnswer2;
+				txtPercent_pnHelp_HoiKhanGia [2].text = randomAnswer2 + "%";
 				sld_pnHelp_HoiKhanGia [3].value = randomAnswer3;
 				txtPercent_pnHelp_HoiKhanGia [3].text = randomAnswer3 + "%";
 			} else if (numAnswer_Correct == 1) {
@@ -1046,8 +1046,8 @@ public class GameManager : MonoBehaviour {
 				txtPercent_pnHelp_HoiKhanGia [1].text = randomHappy + "%";
 				sld_pnHelp_HoiKhanGia [0].value = randomAnswer1;
 				txtPercent_pnHelp_HoiKhanGia [0].text = randomAnswer1 + "%";	
-				sld_pnHelp_HoiKhanGia [2].value = RandomAnswer2;
-				txtPercent_pnHelp_HoiKhanGia [2].text = RandomAnswer2 + "%";
+				sld_pnHelp_HoiKhanGia [2].value = randomAnswer2;
+				txtPercent_pnHelp_HoiKhanGia [2].text = randomAnswer2 + "%";
 				sld_pnHelp_HoiKhanGia [3].value = randomAnswer3;
 				txtPercent_pnHelp_HoiKhanGia [3].text = randomAnswer3 + "%";
 			} else if (numAnswer_Correct == 2) {	
@@ -1055,8 +1055,8 @@ public class GameManager : MonoBehaviour {
 				txtPercent_pnHelp_HoiKhanGia [2].text = randomHappy + "%";
 				sld_pnHelp_HoiKhanGia [1].value = randomAnswer1;
 				txtPercent_pnHelp_HoiKhanGia [1].text = randomAnswer1 + "%";
-				sld_pnHelp_HoiKhanGia [0].value = RandomAnswer2;
-				txtPercent_pnHelp_HoiKhanGia [0].text = RandomAnswer2 + "%";
+				sld_pnHelp_HoiKhanGia [0].value = randomAnswer2;
+				txtPercent_pnHelp_HoiKhanGia [0].text = randomAnswer2 + "%";
 				sld_pnHelp_HoiKhanGia [3].value = randomAnswer3;
 				txtPercent_pnHelp_HoiKhanGia [3].text = randomAnswer3 + "%";
 			} else if (numAnswer_Correct == 3) {
@@ -1064,8 +1064,8 @@ public class GameManager : MonoBehaviour {
 				txtPercent_pnHelp_HoiKhanGia [3].text = randomHappy + "%";
 				sld_pnHelp_HoiKhanGia [1].value = randomAnswer1;
 				txtPercent_pnHelp_HoiKhanGia [1].text = randomAnswer1 + "%";
-				sld_pnHelp_HoiKhanGia [2].value = RandomAnswer2;
-				txtPercent_pnHelp_HoiKhanGia [2].text = RandomAnswer2 + "%";
+				sld_pnHelp_HoiKhanGia [2].value = randomAnswer2;
+				txtPercent_pnHelp_HoiKhanGia [2].text = randomAnswer2 + "%";
 				sld_pnHelp_HoiKhanGia [0].value = randomAnswer3;
 				txtPercent_pnHelp_HoiKhanGia [0].text = randomAnswer3 + "%";
 			}

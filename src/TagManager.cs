@@ -22,7 +22,7 @@ public class TagManager {
 		64000, 125000, 250000, 500000, 1000000
 	};
 
-	public static string[] listCorrectAnswers = new string[] {
+	public static string[] listAnswerLetters = new string[] {
 		"A", "B", "C", "D"
 	};
 }

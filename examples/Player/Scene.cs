@@ -133,7 +133,7 @@ public static class Scene {
 		gm.listTxtAnswers = new List<Text> ();
 		for (int n = 0; n < 4; n++) {
 			int id = n;
-			Button answer = MakeButton (TagManager.listCorrectAnswers [n], gameplay, () => gm.ButtonClick_Answer (id));
+			Button answer = MakeButton (TagManager.listAnswerLetters [n], gameplay, () => gm.ButtonClick_Answer (id));
 			Image image = answer.gameObject.AddComponent<Image> ();
 			image.sprite = gm.imageAnwsers.spr_Dap_an_khong_chon;
 			gm.listImgAnswers.Add (image);
@@ -159,7 +159,7 @@ public static class Scene {
 		gm.sld_pnHelp_HoiKhanGia = new Slider[4];
 		gm.txtPercent_pnHelp_HoiKhanGia = new Text[4];
 		for (int n = 0; n < 4; n++) {
-			gm.sld_pnHelp_HoiKhanGia [n] = Make ("Poll_" + TagManager.listCorrectAnswers [n], gm.pnHelp_HoiKhanGia).AddComponent<Slider> ();
+			gm.sld_pnHelp_HoiKhanGia [n] = Make ("Poll_" + TagManager.listAnswerLetters [n], gm.pnHelp_HoiKhanGia).AddComponent<Slider> ();
 			gm.txtPercent_pnHelp_HoiKhanGia [n] = MakeText ("txtPercent", gm.sld_pnHelp_HoiKhanGia [n].gameObject);
 		}
 		gm.btnOK_pnHelp_HoiKhanGia = MakeButton ("OK", gm.pnHelp_HoiKhanGia, gm.Button_pnHelp_HoiKhanGia_OK);

@@ -198,8 +198,8 @@ public class JobTests {
 		Assert.Equal (2, gm.listAnswers.Count);
 		foreach (int removed in gm.list5050) {
 			Assert.NotEqual (gm.numAnswer_Correct, removed);
-			Assert.Equal (TagManager.listCorrectAnswers [removed] + ".", gm.listTxtAnswers [removed].text);
-			Assert.Contains ("[" + TagManager.listCorrectAnswers [removed] + "] (disabled)", Screen);
+			Assert.Equal (TagManager.listAnswerLetters [removed] + ".", gm.listTxtAnswers [removed].text);
+			Assert.Contains ("[" + TagManager.listAnswerLetters [removed] + "] (disabled)", Screen);
 		}
 		Assert.Contains ("[5050] (disabled)", Screen);
 	}

@@ -74,11 +74,11 @@ static class Play {
 	}
 
 	public static string Right {
-		get { return TagManager.listCorrectAnswers [GameManager.THIS.numAnswer_Correct]; }
+		get { return TagManager.listAnswerLetters [GameManager.THIS.numAnswer_Correct]; }
 	}
 
 	public static string Wrong {
-		get { return TagManager.listCorrectAnswers [GameManager.THIS.listAnswers_Incorrect [0]]; }
+		get { return TagManager.listAnswerLetters [GameManager.THIS.listAnswers_Incorrect [0]]; }
 	}
 
 	/// <summary>
