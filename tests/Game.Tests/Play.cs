@@ -27,7 +27,7 @@ static class Play {
 		if (fresh) {
 			PlayerPrefs.DeleteAll ();
 			if (tutorialDone) {
-				PlayerPrefs.SetInt ("FirstPlay", 1);
+				PlayerPrefs.SetInt (PlayerPrefString.pps_FirstPlay, 1);
 			}
 		}
 		log = new StringWriter ();
